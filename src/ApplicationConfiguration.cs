@@ -1,0 +1,15 @@
+namespace CloudPilotStation
+{
+    static class ApplicationConfiguration
+    {
+        /// <summary>
+        /// Must run before any form is created, which is why Main calls it first.
+        /// </summary>
+        public static void Initialize()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.SetHighDpiMode(HighDpiMode.SystemAware);
+        }
+    }
+}
