@@ -30,6 +30,7 @@ namespace CloudPilotStation.Utils
             // first spelling. Example: "[default]", "[ Dev ]" and "[DEV]" give "default" and
             // "Dev". A header such as "[profile dev]" is returned as "profile dev".
             var names = regex.Matches(configText)
+                             .Cast<Match>()
                              .Select(m => m.Groups["name"].Value.Trim())
                              .Where(n => !string.IsNullOrEmpty(n))
                              .Distinct(StringComparer.OrdinalIgnoreCase)
