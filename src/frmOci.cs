@@ -22,7 +22,7 @@ namespace CloudPilotStation
             {
                 // The baseline is read back from the filled controls, not from the loaded object,
                 // so trimming or a profile missing from the list doesn't count as an edit.
-                OciSetting loadOci = OciSetting.Load();
+                OciSetting loadOci = OciSetting.Load() ?? new OciSetting();
                 if (loadOci != null)
                 {
                     txtConfigFilePath.Text = loadOci.ConfigFilePath;
@@ -41,7 +41,7 @@ namespace CloudPilotStation
             }
             else if (this.CloudService == CommonEnums.EnumCloudService.AWS)
             {
-                AwsSetting loadAws = AwsSetting.Load();
+                AwsSetting loadAws = AwsSetting.Load() ?? new AwsSetting();
                 if (loadAws != null)
                 {
                     txtConfigFilePath.Text = loadAws.ConfigFilePath;

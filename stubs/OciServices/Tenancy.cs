@@ -5,6 +5,7 @@
 // write it back after an action.
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
+using Newtonsoft.Json.Serialization;
 using Oci.Common.Auth;
 using Oci.Common.Model;
 using Oci.CoreService.Models;
@@ -43,6 +44,7 @@ namespace OciTenancy
 
         private static readonly JsonSerializerSettings JsonSettings = new JsonSerializerSettings
         {
+            ContractResolver = new CamelCasePropertyNamesContractResolver(),
             Converters = { new StringEnumConverter() },
             NullValueHandling = NullValueHandling.Ignore,
             Formatting = Formatting.Indented,
