@@ -15,17 +15,10 @@ namespace CloudPilotStation.Settings
         protected abstract string SettingFileName { get; }
 
         /// <summary>
-        /// The per-user folder that holds every settings file. It is created when missing.
+        /// The per-user folder that holds every settings file. Save creates it when missing.
         /// </summary>
-        private static string SettingFolder
-        {
-            get
-            {
-                string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), AppGlobals.SystemName);
-                Directory.CreateDirectory(folder);
-                return folder;
-            }
-        }
+        private static string SettingFolder =>
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), AppGlobals.SystemName);
 
         /// <summary>
         /// Loads the saved settings of type T, or null when none has been saved.
@@ -46,6 +39,7 @@ namespace CloudPilotStation.Settings
         /// </summary>
         protected void Save()
         {
+            Directory.CreateDirectory(SettingFolder);
             File.WriteAllText(Path.Combine(SettingFolder, SettingFileName), ToString());
         }
 
