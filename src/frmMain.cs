@@ -50,6 +50,9 @@ namespace CloudPilotStation
         {
             var userPrefs = UserPrefs.Load() ?? new UserPrefs();
 
+            // Under Mono, removing the page that holds the focus moves it to the TabControl while
+            // its selected index is stale; the focus leaves the pages first.
+            ActiveControl = tcMain;
             tcMain.TabPages.Clear();
             if (BaseSetting.StringToBool(userPrefs.ShowWelcome, false)) tcMain.TabPages.Add(tabWelcome);
             if (BaseSetting.StringToBool(userPrefs.ShowAws, false)) tcMain.TabPages.Add(tabAws);

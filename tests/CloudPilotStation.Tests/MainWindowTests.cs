@@ -48,5 +48,38 @@ namespace CloudPilotStation.Tests
                 Assert.Equal(new[] { "Welcome", "AWS Board" }, Control<TabControl>(form, "tcMain").TabPages.Cast<TabPage>().Select(p => p.Text));
             }
         }
+
+        [Fact]
+        public void GeneralSettingsSavedWhileABoardGridHasTheFocus()
+        {
+            new OciSetting { ConfigFilePath = _env.OciConfigPath, CompartmentID = Compartment }.SaveSetting();
+
+            using (var form = new frmMain())
+            {
+                form.Show();
+                var tabs = Control<TabControl>(form, "tcMain");
+                tabs.SelectedIndex = 2;
+                Control<DataGridView>(form, "dgvOci").Focus();
+                Application.DoEvents();
+
+                // The menu shows the dialog modally; a timer inside its loop unticks Welcome and saves.
+                using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var dialog = Application.OpenForms.OfType<frmGeneralSettings>().SingleOrDefault();
+                        if (dialog == null) return;
+                        timer.Stop();
+                        Control<CheckBox>(dialog, "chkWelcome").Checked = false;
+                        Control<Button>(dialog, "btnOK").PerformClick();
+                    };
+                    timer.Start();
+                    ((ToolStripMenuItem)Control<MenuStrip>(form, "menuStrip1").Items["mnuSettings"]).DropDownItems["mnuGeneralSettings"].PerformClick();
+                }
+
+                Assert.False(form.IsDisposed);
+                Assert.Equal(new[] { "AWS Board", "OCI Board" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
+            }
+        }
     }
 }
