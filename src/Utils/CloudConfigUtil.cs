@@ -60,8 +60,7 @@ namespace CloudPilotStation.Utils
         /// <param name="configPath">AWS Config PATH.</param>
         public static void PopulateProfileCombo(ComboBox combo, string configPath = null)
         {
-            // configPath must be non-blank, because ResolveConfigPath throws ArgumentException for
-            // null or whitespace.
+            // A null configPath lists the default AWS file's profiles, a blank one lists none.
             if (combo is null) throw new ArgumentNullException(nameof(combo));
 
             // Collect profiles.
@@ -162,9 +161,11 @@ namespace CloudPilotStation.Utils
         /// <returns></returns>
         public static string ResolveConfigPath(string path = null)
         {
-            // Applies the same rules as ExpandToFullPath, including the exception for a blank
-            // path.
-            return ExpandToFullPath(path);
+            // No path means the default AWS file. A blank one, such as a cleared text box, names no
+            // file: null comes back, for which GetProfiles gives an empty list. Otherwise the rules
+            // of ExpandToFullPath apply.
+            if (path == null) path = "~/.aws/credentials";
+            return string.IsNullOrWhiteSpace(path) ? null : ExpandToFullPath(path);
         }
     }
 }

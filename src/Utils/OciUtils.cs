@@ -544,23 +544,22 @@ namespace CloudPilotStation.Utils
             return (s.ToUpper().Equals("STOPPED"));
         }
         /// <summary>
-        /// Returns null instead of throwing when the provider cannot be built. The list and action
-        /// methods pass the result straight to client constructors.
+        /// Builds the provider from the expanded path, as IsReady does. When it cannot be built, the
+        /// exception carries the real cause to the list and action methods' callers.
         /// </summary>
         public static IAuthenticationDetailsProvider GetOciProvider(OciSetting ociSetting)
         {
             try
             {
                 return new ConfigFileAuthenticationDetailsProvider(
-                    ociSetting.ConfigFilePath,
+                    CloudConfigUtil.ExpandToFullPath(ociSetting.ConfigFilePath),
                     ociSetting.Profile
                 );
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                throw new InvalidOperationException("Failed to initialize OCI authentication provider. Reason: " + ex.Message, ex);
             }
-            return null;
         }
 
         /// <summary>

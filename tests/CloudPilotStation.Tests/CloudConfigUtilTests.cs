@@ -21,6 +21,7 @@ namespace CloudPilotStation.Tests
             Assert.Equal(Path.Combine(home, ".aws", "credentials"), CloudConfigUtil.ExpandToFullPath(" ~/.aws/credentials"));
             Assert.Equal(Path.GetFullPath(home), CloudConfigUtil.ExpandToFullPath("~"));
             Assert.Throws<ArgumentException>(() => CloudConfigUtil.ExpandToFullPath(" "));
+            Assert.Equal(Path.Combine(home, ".aws", "credentials"), CloudConfigUtil.ResolveConfigPath());
         }
     }
 }

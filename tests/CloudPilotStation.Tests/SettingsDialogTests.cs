@@ -112,6 +112,11 @@ namespace CloudPilotStation.Tests
             {
                 form.Show();
                 Assert.Equal("~/.aws/credentials", Control<TextBox>(form, "txtConfigFilePath").Text);
+
+                // A cleared path lists no profiles.
+                Control<TextBox>(form, "txtConfigFilePath").Text = " ";
+                form.ValidateChildren();
+                Assert.Empty(Control<ComboBox>(form, "cbProfile").Items);
             }
         }
 
