@@ -161,10 +161,10 @@ namespace CloudPilotStation.Utils
         /// <returns></returns>
         public static string ResolveConfigPath(string path = null)
         {
-            // No path means the default AWS file. A blank one, such as a cleared text box, names no
-            // file: null comes back, for which GetProfiles gives an empty list. Otherwise the rules
-            // of ExpandToFullPath apply.
-            if (path == null) path = "~/.aws/credentials";
+            // No path means the default file of AwsSetting. A blank one, such as a cleared text
+            // box, names no file: null comes back, for which GetProfiles gives an empty list.
+            // Otherwise the rules of ExpandToFullPath apply.
+            if (path == null) path = new Settings.AwsSetting().ConfigFilePath;
             return string.IsNullOrWhiteSpace(path) ? null : ExpandToFullPath(path);
         }
     }
