@@ -296,7 +296,7 @@ namespace CloudPilotStation.Utils
         }
         public List<OCIInstance> GetBaseDatabaseNodeList()
         {
-            List<OCIInstance> nodes1 = new List<OCIInstance>();
+            List<OCIInstance> nodes = new List<OCIInstance>();
 
             string compartmentOcid = _ociSetting.CompartmentID;
             var provider = GetOciProvider(_ociSetting);
@@ -416,7 +416,7 @@ namespace CloudPilotStation.Utils
 
                             // CompartmentOCID is the queried compartment, not a value read from
                             // the node, and DisplayName is the node's hostname.
-                            nodes1.Add(new OCIInstance
+                            nodes.Add(new OCIInstance
                             {
                                 CompartmentOCID = compartmentOcid,
                                 InstanceOCID = node.Id,
@@ -435,7 +435,7 @@ namespace CloudPilotStation.Utils
                 page = resp.OpcNextPage;
             } while (!string.IsNullOrEmpty(page));
 
-            return nodes1;
+            return nodes;
         }
         public List<OCIInstance> GetAutonomousList()
         {
