@@ -60,7 +60,7 @@ namespace CloudPilotStation
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, "Cloud Pilot Station", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex.Message, AppGlobals.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
         }
@@ -84,7 +84,7 @@ namespace CloudPilotStation
             if (IsDataEdited())
             {
                 var result = MessageBox.Show(CpsUtils.ReplaceNewLine(Properties.Resources.PromptSaveChanges)
-                        , "Cloud Pilot Station"
+                        , AppGlobals.SystemName
                         , MessageBoxButtons.YesNoCancel
                         , MessageBoxIcon.Question
                         , MessageBoxDefaultButton.Button1);
