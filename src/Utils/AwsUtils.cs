@@ -117,22 +117,18 @@ namespace CloudPilotStation.Utils
                                 // Falls back to the instance id when there is no tag list or no
                                 // tag keyed exactly "Name". The key match is case-sensitive.
                                 var nameTag = i.Tags?.FirstOrDefault(t => t.Key == "Name")?.Value ?? i.InstanceId;
-                                var state = i.State?.Name?.Value;
-                                var privateIp = i.PrivateIpAddress;
-                                var publicIp = i.PublicIpAddress;
-                                var vpcId = i.VpcId;
 
                                 results.Add(new AWSInstance
                                 {
                                     AccountOrProfile = _awsSetting.Profile,
                                     InstanceId = i.InstanceId,
                                     DisplayName = nameTag,
-                                    LifecycleState = state,
+                                    LifecycleState = i.State?.Name?.Value,
                                     ServiceType = CommonEnums.AwsInstanceType.Ec2,
-                                    PrivateIp = privateIp,
-                                    PublicIp = publicIp,
+                                    PrivateIp = i.PrivateIpAddress,
+                                    PublicIp = i.PublicIpAddress,
                                     InstanceClass = i.InstanceType?.Value,
-                                    VpcId = vpcId
+                                    VpcId = i.VpcId
                                 });
                             }
                         }
@@ -222,8 +218,6 @@ namespace CloudPilotStation.Utils
                         foreach (var c in resp.DBClusters)
                         {
                             // Endpoint: Writer (Primary), ReaderEndpoint: Reader (Replica)
-                            string writerEndpoint = c.Endpoint;
-                            string readerEndpoint = c.ReaderEndpoint; // Optional
 
                             // Only this list fills Region. InstanceClass and VpcId stay null
                             // because the cluster record is not used for them.
@@ -238,7 +232,7 @@ namespace CloudPilotStation.Utils
                                 ServiceType = CommonEnums.AwsInstanceType.RdsCluster,
 
                                 // Cluster Specific
-                                DnsEndpoint = writerEndpoint, // DNS Hostname (Cluster Writer Endpoint)
+                                DnsEndpoint = c.Endpoint, // DNS Hostname (Cluster Writer Endpoint)
                                 Engine = $"{c.Engine} {c.EngineVersion}", // Ex: "aurora-mysql 8.0.mysql_aurora.3.xxx"
                                 InstanceClass = null, // Serverless or Provisioned cluster instance class is determined per instance.
                                 VpcId = null, 

@@ -67,7 +67,6 @@ namespace Amazon.RDS
                     DBClusterIdentifier = Text(e, "DBClusterIdentifier"),
                     Status = Text(e, "Status"),
                     Endpoint = Text(e, "Endpoint"),
-                    ReaderEndpoint = Text(e, "ReaderEndpoint"),
                     Engine = Text(e, "Engine"),
                     EngineVersion = Text(e, "EngineVersion"),
                 }).ToList(),

@@ -53,7 +53,6 @@ namespace Amazon.RDS.Model
         public string DBClusterIdentifier { get; set; }
         public string Status { get; set; }
         public string Endpoint { get; set; }
-        public string ReaderEndpoint { get; set; }
         public string Engine { get; set; }
         public string EngineVersion { get; set; }
     }
